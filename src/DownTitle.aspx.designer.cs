@@ -1,0 +1,7 @@
+namespace PollutionManageSystem
+{
+     public partial class DownTitle
+     {
+          protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+     }
+}

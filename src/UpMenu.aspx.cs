@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Text;
+using System.Data;
+
+namespace PollutionManageSystem
+{
+     public partial class UpMenu : BasePage
+     {
+          protected void Page_Load(object sender, EventArgs e)
+          {
+               if (!IsPostBack)
+               {
+                    if (Request.QueryString["Menu"] != null && Request.QueryString["sMenu"] != null)
+                    {
+                         Session["Menu"] = Server.UrlDecode(Request.QueryString["Menu"].ToString());
+                         Session["sMenu"] = Server.UrlDecode(Request.QueryString["sMenu"].ToString());
+                    }
+               }
+          }
+
+          public string GetMenu()
+          {
+               StringBuilder output = new StringBuilder();
+               string userTypeName = "sysadmin";
+               string userName = "admin";
+               output.Append("<div id=\"divcaidan\" runat=\"server\" class=\"caidan\"><ul>");
+               DataTable logArray = mInfo.GetMenu(userTypeName, userName);
+               int maxID = 0;
+               bool maxidselect = true;
+               List<Int32> Outer = new List<int>();
+
+               foreach (DataRow dr in logArray.Rows)
+               {
+                    if (maxID != Convert.ToInt32(dr[0].ToString()))
+                    {
+                         Outer.Add((Convert.ToInt32(dr[0].ToString())));
+                         maxID = Convert.ToInt32(dr[0].ToString());
+                         if (maxidselect)
+                         {
+                              maxidselect = false;
+                              output.AppendFormat("<li id=\"m{0}\" class=\"selectlis\">{1}</li>", dr[0].ToString(), dr[1].ToString());
+                         }
+                         else
+                              output.AppendFormat("<li id=\"m{0}\" class=\"disselectli\">{1}</li>", dr[0].ToString(), dr[1].ToString());
+                    }
+               }
+               output.Append("</ul></div>");
+               output.Append("<div id=\"divcaidan2\" runat=\"server\" class=\"caidan2\">");
+               maxidselect = true;
+               foreach (int i in Outer)
+               {
+                    if (maxidselect)
+                    {
+                         output.AppendFormat("<ul id=\"s{0}\" class=\"sMenuCurrent\">",i);
+                         foreach (DataRow dr in logArray.Rows)
+                         {
+                              if (i == Convert.ToInt32(dr[0].ToString()))
+                              {
+                                   if (maxidselect)
+                                   {
+                                        maxidselect = false;
+                                        output.AppendFormat("<li class=\"selcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
+                                   }
+                                   else
+                                        output.AppendFormat("<li class=\"disselcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
+                              }
+                         }
+                    }
+                    else
+                    {
+                         output.AppendFormat("<ul id=\"s{0}\" class=\"sMenu\">", i);
+                         foreach (DataRow dr in logArray.Rows)
+                         {
+                              if (i == Convert.ToInt32(dr[0].ToString()))
+                              {
+                                   output.AppendFormat("<li class=\"selcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
+                              }
+                         }
+
+                    }
+                    output.Append("</ul>");
+               }
+               output.Append("</div>");
+
+               return output.ToString();
+          }
+
+          protected void LinkButton1_Click(object sender, EventArgs e)
+          {
+               Session.Clear();
+               ClientScript.RegisterStartupScript(GetType(), "", "<script>top.close();</script>");
+          }
+     }
+}
