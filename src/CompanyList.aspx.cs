@@ -155,6 +155,14 @@ namespace PollutionManageSystem
                return output;
           }
 
+          [WebMethod(EnableSession = true)]
+          public static void SetCurrentExport(string CompanyID, string ExportID, string ExportType)
+          {
+               HttpContext.Current.Session["CurrentCompanyID"] = CompanyID;
+               HttpContext.Current.Session["CurrentExportID"] = ExportID;
+               HttpContext.Current.Session["CurrentExportType"] = ExportType;
+          }
+
           [WebMethod]
           public static string[] Initial()
           {
