@@ -76,9 +76,9 @@ namespace PollutionManageSystem
                if (!string.IsNullOrEmpty(dr["OutID"].ToString()))
                {
                     if (dr["OutType"].ToString() == "污水")
-                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/feiqi.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
-                    else if (dr["OutType"].ToString() == "废气")
                          ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/wushui.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
+                    else if (dr["OutType"].ToString() == "废气")
+                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/feiqi.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
                     else
                          ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
                }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Linq;
 using System.Data;
 using Mono.Data.Sqlite;
 
@@ -18,6 +19,7 @@ namespace PollutionManageSystem
           private const string ReadingJoin = " FROM Reading r JOIN ExportPollutant p ON p.ExportID = r.ExportID AND p.Name = r.Pollutant JOIN Export e ON e.ID = r.ExportID JOIN Company c ON c.ID = e.CompanyID ";
           private const string Over = "(r.Value > p.UpperLimit OR r.Value < p.LowerLimit)";
           private const string Pollutants = " FROM ExportPollutant p JOIN Export e ON e.ID = p.ExportID WHERE p.ExportID = @p0 AND e.Type = @p1 ORDER BY p.Sort";
+          private const string CompanyColumns = "Name, Division, CompanyCode, Address, Latitude, Longitude, RegType, Type, Scale, Industry, LegalPerson, LegalPhone, CommissoningDate, Bank, BankAccount, Linkman, OfficePhone, Mobile, Fax, Email, CompanyUrl, Postalcode, EPA, EnvironmentalistCou, UpdateTime";
           private const string Left = "c.ID AS SourceID, c.Name AS SourceName, IFNULL(e.ID, '') AS OutID, IFNULL(e.Type, '') AS OutType, IFNULL(e.Name, '') AS OutLet FROM Company c LEFT JOIN Export e ON e.CompanyID = c.ID ORDER BY ";
           // 数据类型:1 小时,2 日,3 月
           private static readonly string[] SqlFormat = { "", "%Y-%m-%d %H:00", "%Y-%m-%d", "%Y-%m" };
@@ -105,6 +107,30 @@ namespace PollutionManageSystem
           {
                return Query("SELECT c.ID, (SELECT e.ID FROM Export e WHERE e.CompanyID = c.ID ORDER BY e.ID LIMIT 1) FROM Company c ORDER BY c.ID LIMIT 1");
           }
+
+          #region 企业信息管理:values 依 CompanyColumns 的顺序
+          public DataTable GetCompany(string CompanyID)
+          {
+               return Query("SELECT " + CompanyColumns + " FROM Company WHERE ID = @p0", CompanyID);
+          }
+
+          // 新编号为 C 加序号,不与企业或排口的编号重复
+          public int AddCompany(object[] values)
+          {
+               return Execute("INSERT INTO Company (ID, " + CompanyColumns + ") SELECT 'C' || substr('00' || (IFNULL(MAX(CAST(substr(ID, 2) AS INTEGER)), 0) + 1), -3), " + string.Join(", ", values.Select((v, i) => "@p" + i)) + " FROM Company WHERE ID LIKE 'C%'", values);
+          }
+
+          // 按组织机构代码修改
+          public int AlterCompany(object[] values)
+          {
+               return Execute("UPDATE Company SET " + string.Join(", ", CompanyColumns.Split(',').Select((c, i) => c.Trim() + " = @p" + i)) + " WHERE CompanyCode = @p2", values);
+          }
+
+          public int DeleteCompany(string CompanyCode)
+          {
+               return Execute("DELETE FROM Company WHERE CompanyCode = @p0", CompanyCode);
+          }
+          #endregion
 
           public DataTable GetCompanyInfo(string CompanyID)
           {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 using Xunit;
+using PollutionManageSystem.PollutionMonitor;
 using PollutionManageSystem.PollutionMonitor.HistoryData;
 using PollutionManageSystem.PollutionMonitor.RealMonitor;
 using PollutionManageSystem.PollutionMonitor.StatisticalAnalysis;
@@ -32,7 +34,7 @@ namespace PollutionManageSystem.Tests
           public void TreesHoldCompaniesWithTheirOutletsAndCities()
           {
                string tree = new CompanyList().Initialize();
-               Assert.Contains("d.add('T001','0','测试企业','','','','Images/img/gongchang.png','Images/img/gongchang2.png');d.add('TG1','T001','测试废气口','','废气'", tree);
+               Assert.Contains("d.add('T001','0','测试企业','','','','Images/img/gongchang.png','Images/img/gongchang2.png');d.add('TG1','T001','测试废气口','','废气','','Images/img/feiqi.png');d.add('TW1','T001','测试污水口','','污水','','Images/img/wushui.png');", tree);
                Assert.Contains("dcity.add('测试市','0','测试市');dcity.add('T001','测试市','测试企业'", new CompanyList().InitializeCity());
           }
 
@@ -73,6 +75,7 @@ namespace PollutionManageSystem.Tests
                Assert.StartsWith("<label class=\"pollutiontitle\">COD</label><table class=\"table\"><tr><th>时间</th><th>COD(mg/L)</th></tr><tr><td>00:02</td><td>2</td></tr><tr class=\"alt\"><td>00:03</td>", r[0, 1]);
                Assert.EndsWith("<td>00:11</td><td>11</td></tr></table>", r[0, 1]);
                Assert.Contains("<set name='00:02' value='2' color='e60012' />", r[0, 0]);
+               Assert.Equal("graph", XDocument.Parse(r[0, 0]).Root.Name);
                Assert.Contains("<line startValue='100' color='ea3f52' displayValue='上限值'", r[0, 0]);
                Assert.StartsWith("<label class=\"pollutiontitle\">pH</label><table class=\"table\"><tr><th>时间</th><th>pH(无量纲)</th></tr>", r[1, 1]);
           }
@@ -91,6 +94,14 @@ namespace PollutionManageSystem.Tests
                r = PMSA_Data.GetData("测试企业", "COD", 1, 1, "2022-03-04", "2022-03-06", "趋势对比查询", "曲线图");
                Assert.Equal("<table style=\"width:100%;\"><tr><th>时间</th><th>COD</th></tr><tr><td>2022-03-04</td><td></td></tr><tr><td>2022-03-05</td><td>40</td></tr><tr><td>2022-03-06</td><td></td></tr></table>", r[0]);
                Assert.Contains("<set name='2022-03-05' value='40' color='bb992d   ' />", r[1]);
+          }
+
+          [Fact]
+          public void CompanyPickerListsOnlyTheCitysCompanies()
+          {
+               string companies = new Company().GetCompany("测试市");
+               Assert.Contains("<input id=\"Checkbox0\" type=\"checkbox\" value=\"测试企业\" />测试企业</td></tr><tr><td style=\"text-align:center;\"><input id=\"Button1\"", companies);
+               Assert.Contains("无锡钢铁有限公司", new Company().GetCompany());
           }
 
           [Fact]

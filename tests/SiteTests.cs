@@ -1,7 +1,9 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace PollutionManageSystem.Tests
@@ -30,6 +32,56 @@ namespace PollutionManageSystem.Tests
                return r.Content.ReadAsStringAsync().Result;
           }
 
+          // 回发:带上一次页面的隐藏字段与 fields(名、值交替)
+          private string Submit(string url, string page, params string[] fields)
+          {
+               List<string> form = new List<string>();
+               foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
+                    form.Add(m.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value)));
+               for (int i = 0; i < fields.Length; i += 2)
+                    form.Add(fields[i] + "=" + WebUtility.UrlEncode(fields[i + 1]));
+               HttpResponseMessage r = client.PostAsync(url, new StringContent(string.Join("&", form), Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+               Assert.Equal(HttpStatusCode.OK, r.StatusCode);
+               return r.Content.ReadAsStringAsync().Result;
+          }
+
+          private void Choose(string company, string export, string type)
+          {
+               Post("CompanyList.aspx/SetCurrentExport", "{\"CompanyID\":\"" + company + "\",\"ExportID\":\"" + export + "\",\"ExportType\":\"" + type + "\"}");
+          }
+
+          [Fact]
+          public void CompanyFormAddsAltersAndDeletesACompany()
+          {
+               Choose("C003", "W003", "污水");
+               const string url = "SystemManage/CompanyInfo/SMCI_Data.aspx";
+               string page = Get(url);
+               Assert.Contains("value=\"苏州造纸厂\"", page);
+               page = Submit(url, page, "Tb_Name", "新建测试企业", "Tb_CompanyCode", "NEW-0001", "Dl_Country", "无锡市", "Btn_Add", "添加");
+               Assert.Matches("dcity.add\\('无锡市','0','无锡市'\\);.*dcity.add\\('C\\d{3}','无锡市','新建测试企业'", Get("CompanyList.aspx"));
+               page = Submit(url, page, "Tb_Name", "改名测试企业", "Tb_CompanyCode", "NEW-0001", "Dl_Country", "无锡市", "Btn_Alert", "修改");
+               Assert.Contains("<label class=\"LabelCompany\">改名测试企业</label>", Get("CompanyList.aspx"));
+               Submit(url, page, "Tb_CompanyCode", "NEW-0001", "Btn_Del", "删除");
+               Assert.DoesNotContain("测试企业", Get("CompanyList.aspx"));
+               Assert.DoesNotContain("value=\"苏州造纸厂\"", Submit(url, page, "Btn_Cancel", "取消"));
+          }
+
+          [Fact]
+          public void ManualCorrectionPagesThroughTheQueryTenRowsAtATime()
+          {
+               Choose("C001", "W001", "污水");
+               const string url = "DataCheck/ManualCorrection/DCMC_Data.aspx";
+               string page = Submit(url, Get(url), "DropDownList1", "2", "Dl_Param", "pH", "Dl_Year", "2026", "Dl_Month", "2", "Button1", "查询");
+               Assert.Contains("<th scope=\"col\">pH</th>", page);
+               Assert.Equal(11, Regex.Matches(page, "<tr").Count);
+               page = Submit(url, page, "Ib_LastPage.x", "1", "Ib_LastPage.y", "1");
+               Assert.Equal(9, Regex.Matches(page, "<tr").Count);
+               Assert.Contains("<td>2026-02-28</td>", page);
+               page = Submit(url, page, "Ib_UpPage.x", "1", "Ib_UpPage.y", "1");
+               Assert.Contains("<td>2026-02-11</td>", page);
+               Assert.Equal(11, Regex.Matches(page, "<tr").Count);
+          }
+
           [Fact]
           public void StartPageFramesTheMenuTheTreeAndTheWarningBar()
           {
@@ -50,7 +102,7 @@ namespace PollutionManageSystem.Tests
           [Fact]
           public void PagesShowTheCompanyAndOutletChosenInTheSession()
           {
-               Post("CompanyList.aspx/SetCurrentExport", "{\"CompanyID\":\"C001\",\"ExportID\":\"W001\",\"ExportType\":\"污水\"}");
+               Choose("C001", "W001", "污水");
                string company = Get("PollutionInfo/CompanyInfo/PICI_Company.aspx");
                Assert.Contains("<td>年产5万吨化工原料项目</td><td>宁环建[2019]12号</td>", company);
                Assert.Contains("<label title=\"F001\">环评批复</label>", company);

@@ -1,5 +1,5 @@
 /*
- * Renders every company name as a checkbox row in an HTML table, followed by a row with a confirm
+ * Renders every company name, or those of one city, as a checkbox row in an HTML table, followed by a row with a confirm
  * button, for inclusion in the page markup.
  */
 using System;
@@ -25,8 +25,12 @@ namespace PollutionManageSystem.PollutionMonitor
         /// <returns></returns>
         public string GetCompany()
         {
+            return GetCompany(mInfo.GetAllCompanyName());
+        }
+
+        private string GetCompany(DataTable companies)
+        {
             string Companystring = "";
-            DataTable companies = mInfo.GetAllCompanyName();
             Companystring += "<table>";
             foreach (DataRow dr in companies.Rows)
             {
@@ -45,9 +49,7 @@ namespace PollutionManageSystem.PollutionMonitor
 
         public string GetCompany(string City)
         {
-            string Companystring = "";
-
-            return Companystring;
+            return GetCompany(mInfo.GetAllCompanyName(City));
         }
 
     }

@@ -11,13 +11,18 @@ namespace PollutionManageSystem.DataCheck.ManualCorrection
         {
             if (!this.IsPostBack)
             {
-
+                Dl_Param.DataSource = mInfo.GetExportPollutantName(Session["CurrentExportID"].ToString(), Session["CurrentExportType"].ToString());
+                Dl_Param.DataTextField = "Name";
+                Dl_Param.DataBind();
+                Button1_Click(sender, e);
             }
         }
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-
+            DateTime start = new DateTime(Convert.ToInt32(Dl_Year.SelectedValue), Convert.ToInt32(Dl_Month.SelectedValue), 1);
+            DataTable data = mInfo.GetData(Session["CurrentExportID"].ToString(), Session["CurrentExportType"].ToString(), "", Convert.ToInt32(DropDownList1.SelectedValue), 1, Dl_Param.SelectedValue, start.ToString("yyyy-MM-dd"), start.AddMonths(1).AddSeconds(-1).ToString("yyyy-MM-dd HH:mm:ss"));
+            BindData(data, "时间", Dl_Param.SelectedValue, "手工修正");
         }
 
         public void BindData(DataTable data, string XValue, string YValue, string ChartTitle)

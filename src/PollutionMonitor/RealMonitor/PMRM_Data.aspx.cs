@@ -113,7 +113,7 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                 // column 3 lower limit; the value column's name becomes the header and the y-axis
                 // name.
                 strTable.AppendFormat("<table class=\"table\"><tr><th>{0}</th><th>{1}</th></tr>", "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
-                strXMl.AppendFormat("<graph caption='{0}' xAxisName='{1}' yAxisName='{2}'showBorder='0' bgColor='#e5edf2' chartLeftMargin='0' bgAlpha='100' showNames='1' decimalPrecision='0' formatNumberScale='0' labelStep='2' >", HttpUtility.HtmlEncode(PollutionName.Split(',')[ds.Tables.IndexOf(dt)]), "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
+                strXMl.AppendFormat("<graph caption='{0}' xAxisName='{1}' yAxisName='{2}' showBorder='0' bgColor='#e5edf2' chartLeftMargin='0' bgAlpha='100' showNames='1' decimalPrecision='0' formatNumberScale='0' labelStep='2' >", HttpUtility.HtmlEncode(PollutionName.Split(',')[ds.Tables.IndexOf(dt)]), "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (dt.Rows.IndexOf(dr) % 2 == 1)

@@ -7,6 +7,9 @@
  * behaviour comes from there rather than from this class.
  */
 using System;
+using System.Data;
+using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace PollutionManageSystem.SystemManage.CompanyInfo
 {
@@ -142,8 +145,30 @@ namespace PollutionManageSystem.SystemManage.CompanyInfo
             // not repeated when a button posts the form back.
             if (!IsPostBack)
             {
-                
+                if (Session["CurrentCompanyID"] != null)
+                {
+                    ITextControl[] fields = Fields();
+                    foreach (DataRow dr in mInfo.GetCompany(Session["CurrentCompanyID"].ToString()).Rows)
+                        for (int i = 0; i < fields.Length; i++)
+                            if (dr[i].ToString() != "")
+                                fields[i].Text = dr[i].ToString();
+                }
             }
+        }
+        /// <summary>
+        /// 表单各项,顺序同企业表的各列
+        /// </summary>
+        private ITextControl[] Fields()
+        {
+            return new ITextControl[] { Tb_Name, Dl_Country, Tb_CompanyCode, Tb_Address, Tb_Latitude, Tb_Longitude, Dl_RegType, Dl_Type, Dl_Scale, Dl_Industry,
+                Tb_LegalPerson, Tb_LegalPhone, Tb_CommissoningDate, Tb_Bank, Tb_BankAccount, Tb_Linkman, Tb_OfficePhone, Tb_Mobile, Tb_Fax, Tb_Email,
+                Tb_CompanyUrl, Tb_Postalcode, Tb_EPA, Tb_EnvironmentalistCou, Tb_UpdateTime };
+        }
+
+        private object[] Values()
+        {
+            Tb_UpdateTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            return Array.ConvertAll(Fields(), field => (object)field.Text);
         }
         /// <summary>
         /// Raised after Page_Load on the postback caused by Btn_Add; by then the posted control
@@ -151,18 +176,28 @@ namespace PollutionManageSystem.SystemManage.CompanyInfo
         /// </summary>
         protected void Btn_Add_Click(object sender, EventArgs e)
         {
+            mInfo.AddCompany(Values());
         }
 
         protected void Btn_Del_Click(object sender, EventArgs e)
         {
+            mInfo.DeleteCompany(Tb_CompanyCode.Text);
         }
 
         protected void Btn_Alert_Click(object sender, EventArgs e)
         {
+            mInfo.AlterCompany(Values());
         }
 
         protected void Btn_Cancel_Click(object sender, EventArgs e)
         {
+            foreach (ITextControl field in Fields())
+            {
+                if (field is ListControl)
+                    ((ListControl)field).SelectedIndex = 0;
+                else
+                    field.Text = "";
+            }
         }
         #endregion
     }
