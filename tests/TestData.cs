@@ -19,7 +19,9 @@ namespace PollutionManageSystem.Tests
           private static DataInfo Make()
           {
                string root = Path.GetDirectoryName(Source()) + "/../";
-               mInfo.ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "pms-test-" + Guid.NewGuid() + ".db");
+               string file = Path.Combine(Path.GetTempPath(), "pms-test.db");
+               File.Delete(file);
+               mInfo.ConnectionString = "Data Source=" + file;
                mInfo.Execute(File.ReadAllText(root + "src/App_Data/PollutionManage.sql"));
                mInfo.Execute("INSERT INTO Company (ID, Name, Division) VALUES ('T001', '测试企业', '测试市'); INSERT INTO Export (ID, CompanyID, Name, Type) VALUES ('TW1', 'T001', '测试污水口', '污水'), ('TG1', 'T001', '测试废气口', '废气'); INSERT INTO ExportPollutant VALUES ('TW1', 'COD', 'mg/L', 100, NULL, 1), ('TW1', 'pH', '无量纲', 9, 6, 2)");
                return mInfo;
