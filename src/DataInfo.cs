@@ -219,13 +219,7 @@ namespace PollutionManageSystem
                     Dictionary<string, DataRow> avg = Average(", CASE WHEN AVG(r.Value) > p.UpperLimit OR AVG(r.Value) < p.LowerLimit THEN '0' ELSE '1' END", "r.ExportID = @p3 AND e.Type = @p4 AND r.Pollutant = @p5", DataType, periods, ExportID, ExportType, name);
                     dt.Columns.Add(name);
                     dt.Columns.Add(name + "标志");
-                    for (int i = 0; i < periods.Count; i++)
-                    {
-                         DataRow a;
-                         bool has = avg.TryGetValue(periods[i].ToString(NetFormat[DataType]), out a);
-                         dt.Rows[i][dt.Columns.Count - 2] = has ? a[1] : "";
-                         dt.Rows[i][dt.Columns.Count - 1] = has ? a[2] : "-1";
-                    }
+                    Fill(dt, dt.Columns.Count - 2, periods, DataType, avg, true);
                }
                return dt;
           }
@@ -286,13 +280,17 @@ namespace PollutionManageSystem
                return dt;
           }
 
-          private static void Fill(DataTable dt, int column, List<DateTime> periods, int DataType, Dictionary<string, DataRow> avg)
+          // 平均值写入 column 列;flag 时下一列为标志,无数据的时间段为 "-1"
+          private static void Fill(DataTable dt, int column, List<DateTime> periods, int DataType, Dictionary<string, DataRow> avg, bool flag = false)
           {
                for (int i = 0; i < periods.Count; i++)
                {
                     DataRow a;
-                    if (avg.TryGetValue(periods[i].ToString(NetFormat[DataType]), out a))
+                    bool has = avg.TryGetValue(periods[i].ToString(NetFormat[DataType]), out a);
+                    if (has)
                          dt.Rows[i][column] = a[1];
+                    if (flag)
+                         dt.Rows[i][column + 1] = has ? a[2] : "-1";
                }
           }
 
