@@ -42,7 +42,7 @@ namespace PollutionManageSystem
                return cmd;
           }
 
-          public DataTable Query(string sql, params object[] args)
+          private DataTable Query(string sql, params object[] args)
           {
                using (SqliteConnection conn = new SqliteConnection(ConnectionString))
                {

@@ -1,13 +1,13 @@
 /* Stand-in for the old dTree tree script that no registry serves: only the members CompanyList uses.
    new dTree(name); add(id, pid, name, url, title, target, icon, iconOpen); document.write(tree) writes the nodes
-   under the root (pid -1) nested by pid. A click on a node calls the page's dTreeClick(node, tree) if it has one. */
+   under the root (pid -1) nested by pid (url and target are not used: every node is clicked through the page). A click on a node calls the page's dTreeClick(node, tree) if it has one. */
 function dTree(name) {
     this.name = name;
     this.nodes = [];
     dTree[name] = this;
 }
 dTree.prototype.add = function (id, pid, name, url, title, target, icon, iconOpen) {
-    this.nodes.push({ id: String(id), pid: String(pid), name: name, url: url, title: title, target: target, icon: icon, iconOpen: iconOpen });
+    this.nodes.push({ id: String(id), pid: String(pid), name: name, title: title, icon: icon, iconOpen: iconOpen });
 };
 dTree.prototype.html = function (pid) {
     var s = '';
@@ -16,7 +16,7 @@ dTree.prototype.html = function (pid) {
         if (n.pid != pid) continue;
         var children = this.html(n.id);
         s += '<div class="dTreeNode">' + ((children && n.iconOpen) || n.icon ? '<img src="' + ((children && n.iconOpen) || n.icon) + '" /> ' : '')
-            + '<a href="' + (n.url || 'javascript:void(0)') + '"' + (n.target ? ' target="' + n.target + '"' : '') + (n.title ? ' title="' + n.title + '"' : '')
+            + '<a href="javascript:void(0)"' + (n.title ? ' title="' + n.title + '"' : '')
             + ' onclick="dTree.click(\'' + this.name + '\', ' + i + ')">' + n.name + '</a><div class="clip">' + children + '</div></div>';
     }
     return s;
