@@ -27,7 +27,7 @@ namespace PollutionManageSystem
                     if (dr["SourceID"].ToString() != tmp)
                     {
                          tmp = dr["SourceID"].ToString();
-                         ModuleTree.AppendFormat("d.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), 0, dr["SourceName"].ToString());
+                         ModuleTree.AppendFormat("d.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), 0, HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                     }
                     ModuleTree.Append(tree(dr, "d"));
                }
@@ -52,7 +52,7 @@ namespace PollutionManageSystem
                          if (dr["SourceID"].ToString() != tmpID)
                          {
                               tmpID = dr["SourceID"].ToString();
-                              ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), dr["SourceName"].ToString());
+                              ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                          }
                     }
                     else 
@@ -60,7 +60,7 @@ namespace PollutionManageSystem
                          if (dr["SourceID"].ToString() != tmpID)
                          {
                               tmpID = dr["SourceID"].ToString();
-                              ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), dr["SourceName"].ToString());
+                              ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                          }
                     }
                     ModuleTree.Append(tree(dr, "dcity"));
@@ -76,11 +76,11 @@ namespace PollutionManageSystem
                if (!string.IsNullOrEmpty(dr["OutID"].ToString()))
                {
                     if (dr["OutType"].ToString() == "污水")
-                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/wushui.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
+                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/wushui.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), HttpUtility.JavaScriptStringEncode(dr["OutLet"].ToString()), dr["OutType"].ToString(), treeid);
                     else if (dr["OutType"].ToString() == "废气")
-                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/feiqi.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
+                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}','','Images/img/feiqi.png');", dr["OutID"].ToString(), dr["SourceID"].ToString(), HttpUtility.JavaScriptStringEncode(dr["OutLet"].ToString()), dr["OutType"].ToString(), treeid);
                     else
-                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}');", dr["OutID"].ToString(), dr["SourceID"].ToString(), dr["OutLet"].ToString(), dr["OutType"].ToString(), treeid);
+                         ModuleTree.AppendFormat("{4}.add('{0}','{1}','{2}','','{3}');", dr["OutID"].ToString(), dr["SourceID"].ToString(), HttpUtility.JavaScriptStringEncode(dr["OutLet"].ToString()), dr["OutType"].ToString(), treeid);
                }
 
                return ModuleTree.ToString();

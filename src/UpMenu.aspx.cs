@@ -77,7 +77,7 @@ namespace PollutionManageSystem
                          {
                               if (i == Convert.ToInt32(dr[0].ToString()))
                               {
-                                   output.AppendFormat("<li class=\"selcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
+                                   output.AppendFormat("<li class=\"disselcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
                               }
                          }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using System.Web.UI.WebControls;
 using Xunit;
+using PollutionManageSystem.PollutionInfo.ExportInfo;
 using PollutionManageSystem.PollutionMonitor;
 using PollutionManageSystem.PollutionMonitor.HistoryData;
 using PollutionManageSystem.PollutionMonitor.RealMonitor;
@@ -102,6 +104,22 @@ namespace PollutionManageSystem.Tests
                string companies = new Company().GetCompany("测试市");
                Assert.Contains("<input id=\"Checkbox0\" type=\"checkbox\" value=\"测试企业\" />测试企业</td></tr><tr><td style=\"text-align:center;\"><input id=\"Button1\"", companies);
                Assert.Contains("无锡钢铁有限公司", new Company().GetCompany());
+          }
+
+          private class ExportInfo : PIEI_Data
+          {
+               public string Show(string export, string type)
+               {
+                    HiddenExportID = new HiddenField { Value = export };
+                    HiddenExportType = new HiddenField { Value = type };
+                    return GetExportInfo();
+               }
+          }
+
+          [Fact]
+          public void ExportInfoShowsStoredTextAsText()
+          {
+               Assert.Contains("<td>测试废气口</td><td>测试企业</td><td>废气</td><td></td><td>研发楼A&amp;B座之间</td>", new ExportInfo().Show("TG1", "废气"));
           }
 
           [Fact]

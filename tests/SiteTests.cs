@@ -59,8 +59,10 @@ namespace PollutionManageSystem.Tests
                Assert.Contains("value=\"苏州造纸厂\"", page);
                page = Submit(url, page, "Tb_Name", "新建测试企业", "Tb_CompanyCode", "NEW-0001", "Dl_Country", "无锡市", "Btn_Add", "添加");
                Assert.Matches("dcity.add\\('无锡市','0','无锡市'\\);.*dcity.add\\('C\\d{3}','无锡市','新建测试企业'", Get("CompanyList.aspx"));
-               page = Submit(url, page, "Tb_Name", "改名测试企业", "Tb_CompanyCode", "NEW-0001", "Dl_Country", "无锡市", "Btn_Alert", "修改");
-               Assert.Contains("<label class=\"LabelCompany\">改名测试企业</label>", Get("CompanyList.aspx"));
+               page = Submit(url, page, "Tb_Name", "改名'测试企业", "Tb_CompanyCode", "NEW-0001", "Dl_Country", "无锡市", "Btn_Alert", "修改");
+               string tree = Get("CompanyList.aspx");
+               Assert.Contains("<label class=\"LabelCompany\">改名'测试企业</label>", tree);
+               Assert.Contains("'改名\\u0027测试企业'", tree);
                Submit(url, page, "Tb_CompanyCode", "NEW-0001", "Btn_Del", "删除");
                Assert.DoesNotContain("测试企业", Get("CompanyList.aspx"));
                Assert.DoesNotContain("value=\"苏州造纸厂\"", Submit(url, page, "Btn_Cancel", "取消"));
@@ -88,7 +90,7 @@ namespace PollutionManageSystem.Tests
                Assert.Contains("<frame name=\"MainFrame\" src=\"Message.aspx\" />", Get(""));
                string menu = Get("UpMenu.aspx");
                Assert.Contains("<li id=\"m1\" class=\"selectlis\">企业信息</li><li id=\"m2\" class=\"disselectli\">污染监控</li>", menu);
-               Assert.Contains("<ul id=\"s2\" class=\"sMenu\"><li class=\"selcaidan2\"><a target=\"MainFrame\" href=\"PollutionMonitor/RealMonitor/PMRM_Data.aspx\"", menu);
+               Assert.Contains("<ul id=\"s2\" class=\"sMenu\"><li class=\"disselcaidan2\"><a target=\"MainFrame\" href=\"PollutionMonitor/RealMonitor/PMRM_Data.aspx\"", menu);
                string tree = Get("CompanyList.aspx");
                Assert.Contains("d.add('C001','0','南京化工有限公司','','','','Images/img/gongchang.png','Images/img/gongchang2.png');d.add('G001','C001','锅炉废气排口'", tree);
                Assert.Contains("dcity.add('南京市','0','南京市');dcity.add('C001','南京市','南京化工有限公司'", tree);

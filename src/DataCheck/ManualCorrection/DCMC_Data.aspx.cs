@@ -116,8 +116,8 @@ namespace PollutionManageSystem.DataCheck.ManualCorrection
 
         private void LastPage()
         {
-            CurrentPage = PageCount;
-            BindCurrentPageData(PageCount);
+            CurrentPage = Math.Max(PageCount, 1);
+            BindCurrentPageData(CurrentPage);
         }
 
         private void DownPage()

@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
@@ -30,7 +31,7 @@ namespace PollutionManageSystem.PollutionInfo.ExportInfo
                 output += "<tr>";
                 for (int i = 0; i < dtBasicInfo.Columns.Count; i++)
                 {
-                    output += String.Format("<td>{0}</td>", row[i].ToString());
+                    output += String.Format("<td>{0}</td>", HttpUtility.HtmlEncode(row[i].ToString()));
                 }
                 output += "</tr>";
             }
@@ -47,7 +48,7 @@ namespace PollutionManageSystem.PollutionInfo.ExportInfo
                 output += "<tr>";
                 for (int i = 0; i < dtQuotaInfo.Columns.Count; i++)
                 {
-                    output += String.Format("<td>{0}</td>", row[i].ToString());
+                    output += String.Format("<td>{0}</td>", HttpUtility.HtmlEncode(row[i].ToString()));
                 }
                 output += "</tr>";
             }

@@ -120,9 +120,8 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                         strTable.AppendFormat("<tr class=\"alt\"><td>{0}</td><td>{1}</td></tr>", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()));
                     else
                         strTable.AppendFormat("<tr><td>{0}</td><td>{1}</td></tr>", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()));
-                    // The colour is picked by row index without wrapping, so this relies on a
-                    // table holding no more than 11 rows, the length of ColsColor.
-                    strXMl.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr)]);
+                    // The colour is picked by row index, wrapping after the 11 entries of ColsColor.
+                    strXMl.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr) % ColsColor.Length]);
                 }
                 // An empty table gets no trendlines, since the limits live in row 0.
                 if (dt.Rows.Count > 0)

@@ -55,7 +55,7 @@ namespace PollutionManageSystem.WarningMonitor.RealMonitor
                     output.Append("<tr>");
                     for (int i = 0; i < columnCount; i++)
                     {
-                        output.AppendFormat("<td>{0}</td>", dr[i].ToString());
+                        output.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(dr[i].ToString()));
                     }
                     output.Append("</tr>");
                 }
@@ -80,8 +80,8 @@ namespace PollutionManageSystem.WarningMonitor.RealMonitor
                 foreach (DataRow dr in dt.Rows)
                 {
                     output.Append("<tr>");
-                    output.AppendFormat("<td>{0}</td>", dr[0].ToString());
-                    output.AppendFormat("<td>{0}</td>", dr[1].ToString());
+                    output.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(dr[0].ToString()));
+                    output.AppendFormat("<td>{0}</td>", HttpUtility.HtmlEncode(dr[1].ToString()));
                     output.AppendFormat("<td><img alt=\"\" src=\"{0}\" /></td>", dr[2].ToString()=="0"?"../../Images/diaoxian.png":"../../Images/zhengchang.png");
                     output.Append("</tr>");
                 }
