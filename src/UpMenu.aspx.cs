@@ -16,8 +16,8 @@ namespace PollutionManageSystem
                {
                     if (Request.QueryString["Menu"] != null && Request.QueryString["sMenu"] != null)
                     {
-                         Session["Menu"] = Server.UrlDecode(Request.QueryString["Menu"].ToString());
-                         Session["sMenu"] = Server.UrlDecode(Request.QueryString["sMenu"].ToString());
+                         Session["Menu"] = Server.UrlDecode(Request.QueryString["Menu"]);
+                         Session["sMenu"] = Server.UrlDecode(Request.QueryString["sMenu"]);
                     }
                }
           }
@@ -37,7 +37,7 @@ namespace PollutionManageSystem
                {
                     if (maxID != Convert.ToInt32(dr[0].ToString()))
                     {
-                         Outer.Add((Convert.ToInt32(dr[0].ToString())));
+                         Outer.Add(Convert.ToInt32(dr[0].ToString()));
                          maxID = Convert.ToInt32(dr[0].ToString());
                          if (maxidselect)
                          {

@@ -31,17 +31,17 @@ namespace PollutionManageSystem.DataCheck.ManualCorrection
                 return;
             this.SourceData = data;
             PageSize = 10;
-            PageCount = Convert.ToInt32(Math.Ceiling(data.Rows.Count / System.Convert.ToDouble(PageSize)));
+            PageCount = Convert.ToInt32(Math.Ceiling(data.Rows.Count / Convert.ToDouble(PageSize)));
             RowCount = data.Rows.Count;
             CurrentPage = 1;
             BindCurrentPageData(CurrentPage);
         }
 
-        private System.Data.DataTable SourceData
+        private DataTable SourceData
         {
             get
             {
-                return (System.Data.DataTable)this.ViewState["DataTable"];
+                return (DataTable)this.ViewState["DataTable"];
             }
             set
             {

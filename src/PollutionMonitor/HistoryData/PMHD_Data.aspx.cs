@@ -98,8 +98,7 @@ namespace PollutionManageSystem.PollutionMonitor.HistoryData
             StringBuilder strChart = new StringBuilder();
             StringBuilder strTable = new StringBuilder();
             List<string> strHTML = new List<string>();
-            DataTable dt = new DataTable();
-            dt = mInfo.GetData(ExportID, ExportType, CodeName, DataType, QueryType, strParam, StartTime, EndTime);
+            DataTable dt = mInfo.GetData(ExportID, ExportType, CodeName, DataType, QueryType, strParam, StartTime, EndTime);
             int Count = dt.Columns.Count;
             strTable.Append("<table class=\"table1\" id=\"customers\"> <tr>");
             // The caption is the time label; the x-axis name is the company name when QueryType is

@@ -47,8 +47,7 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                 HiddenExportType.Value = ExportType;
                 // The count sizes the panel layout in GetHtml and comes from a separate query from
                 // the name list built below.
-                int c = mInfo.GetExportPollutantCount(ExportID, ExportType);
-                HiddenPollutionCount.Value = c.ToString();
+                HiddenPollutionCount.Value = mInfo.GetExportPollutantCount(ExportID, ExportType).ToString();
                 DataTable dt = mInfo.GetExportPollutantName(ExportID, ExportType);
                 if (dt == null)
                 {

@@ -58,8 +58,7 @@ namespace PollutionManageSystem.PollutionMonitor.StatisticalAnalysis
         public static string GetCity()
         {
             string strHTML = "";
-            DataTable dt = new DataTable();
-            dt = mInfo.GetCity();
+            DataTable dt = mInfo.GetCity();
             foreach (DataRow dr in dt.Rows)
             {
                 // Cities come from column 0, joined the same way as company names.
