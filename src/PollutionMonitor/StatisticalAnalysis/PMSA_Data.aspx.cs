@@ -175,7 +175,7 @@ namespace PollutionManageSystem.PollutionMonitor.StatisticalAnalysis
                     strTable.AppendFormat("<tr><td>{0}</td><td>{1}</td></tr>", HttpUtility.HtmlEncode(dr[0].ToString()),HttpUtility.HtmlEncode(dr[1].ToString()));
                     // Colours cycle by row index modulo 12, so the 13th row (index 12) reuses the
                     // first colour.
-                    strChart.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr) % 12]);
+                    strChart.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr) % ColsColor.Length]);
                 }
                 strChart.AppendFormat("</graph>");
                 strTable.Append("</table>");
