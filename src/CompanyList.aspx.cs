@@ -21,12 +21,12 @@ namespace PollutionManageSystem
                StringBuilder ModuleTree = new StringBuilder();
                ModuleTree.Append("<script type=\"text/javascript\">d = new dTree('d'); d.add(0, -1, '示例区域');");
                DataTable dt = mInfo.LeftCompany();
-               string tmp = "";
+               string lastSourceID = "";
                foreach (DataRow dr in dt.Rows)
                {
-                    if (dr["SourceID"].ToString() != tmp)
+                    if (dr["SourceID"].ToString() != lastSourceID)
                     {
-                         tmp = dr["SourceID"].ToString();
+                         lastSourceID = dr["SourceID"].ToString();
                          ModuleTree.AppendFormat("d.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), 0, HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                     }
                     ModuleTree.Append(tree(dr, "d"));
@@ -41,25 +41,25 @@ namespace PollutionManageSystem
                StringBuilder ModuleTree = new StringBuilder();
                ModuleTree.Append("<script type=\"text/javascript\">dcity = new dTree('dcity'); dcity.add(0, -1, '示例区域');");
                DataTable dt = mInfo.LeftCompanyAtCity();
-               string tmpID = "";
-               string tmp = "";
+               string lastSourceID = "";
+               string lastDivision = "";
                foreach (DataRow dr in dt.Rows)
                {
-                    if (dr["Division"].ToString() != tmp)
+                    if (dr["Division"].ToString() != lastDivision)
                     {
-                         tmp = dr["Division"].ToString();
+                         lastDivision = dr["Division"].ToString();
                          ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}');", dr["Division"].ToString(), 0, dr["Division"].ToString());
-                         if (dr["SourceID"].ToString() != tmpID)
+                         if (dr["SourceID"].ToString() != lastSourceID)
                          {
-                              tmpID = dr["SourceID"].ToString();
+                              lastSourceID = dr["SourceID"].ToString();
                               ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                          }
                     }
                     else 
                     {
-                         if (dr["SourceID"].ToString() != tmpID)
+                         if (dr["SourceID"].ToString() != lastSourceID)
                          {
-                              tmpID = dr["SourceID"].ToString();
+                              lastSourceID = dr["SourceID"].ToString();
                               ModuleTree.AppendFormat("dcity.add('{0}','{1}','{2}','','','','Images/img/gongchang.png','Images/img/gongchang2.png');", dr["SourceID"].ToString(), dr["Division"].ToString(), HttpUtility.JavaScriptStringEncode(dr["SourceName"].ToString()));
                          }
                     }

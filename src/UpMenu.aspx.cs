@@ -28,20 +28,20 @@ namespace PollutionManageSystem
                string userTypeName = "sysadmin";
                string userName = "admin";
                output.Append("<div id=\"divcaidan\" runat=\"server\" class=\"caidan\"><ul>");
-               DataTable logArray = mInfo.GetMenu(userTypeName, userName);
-               int maxID = 0;
-               bool maxidselect = true;
-               List<Int32> Outer = new List<int>();
+               DataTable menuTable = mInfo.GetMenu(userTypeName, userName);
+               int menuID = 0;
+               bool first = true;
+               List<Int32> menuIDs = new List<int>();
 
-               foreach (DataRow dr in logArray.Rows)
+               foreach (DataRow dr in menuTable.Rows)
                {
-                    if (maxID != Convert.ToInt32(dr[0].ToString()))
+                    if (menuID != Convert.ToInt32(dr[0].ToString()))
                     {
-                         Outer.Add(Convert.ToInt32(dr[0].ToString()));
-                         maxID = Convert.ToInt32(dr[0].ToString());
-                         if (maxidselect)
+                         menuIDs.Add(Convert.ToInt32(dr[0].ToString()));
+                         menuID = Convert.ToInt32(dr[0].ToString());
+                         if (first)
                          {
-                              maxidselect = false;
+                              first = false;
                               output.AppendFormat("<li id=\"m{0}\" class=\"selectlis\">{1}</li>", dr[0].ToString(), dr[1].ToString());
                          }
                          else
@@ -50,19 +50,19 @@ namespace PollutionManageSystem
                }
                output.Append("</ul></div>");
                output.Append("<div id=\"divcaidan2\" runat=\"server\" class=\"caidan2\">");
-               maxidselect = true;
-               foreach (int i in Outer)
+               first = true;
+               foreach (int i in menuIDs)
                {
-                    if (maxidselect)
+                    if (first)
                     {
                          output.AppendFormat("<ul id=\"s{0}\" class=\"sMenuCurrent\">",i);
-                         foreach (DataRow dr in logArray.Rows)
+                         foreach (DataRow dr in menuTable.Rows)
                          {
                               if (i == Convert.ToInt32(dr[0].ToString()))
                               {
-                                   if (maxidselect)
+                                   if (first)
                                    {
-                                        maxidselect = false;
+                                        first = false;
                                         output.AppendFormat("<li class=\"selcaidan2\"><a target=\"MainFrame\" href=\"{0}\" onclick=\"parent.ShowOrHidden(1);\">{1}</a></li>", dr[4].ToString(), dr[3].ToString());
                                    }
                                    else
@@ -73,7 +73,7 @@ namespace PollutionManageSystem
                     else
                     {
                          output.AppendFormat("<ul id=\"s{0}\" class=\"sMenu\">", i);
-                         foreach (DataRow dr in logArray.Rows)
+                         foreach (DataRow dr in menuTable.Rows)
                          {
                               if (i == Convert.ToInt32(dr[0].ToString()))
                               {

@@ -80,7 +80,7 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
         /// <param name="ExportID">排口</param>
         /// <param name="ExportType">排口类型</param>
         /// <param name="PollutionName">参数</param>
-        /// <returns>返回字符串数组 two</returns>
+        /// <returns>返回字符串数组</returns>
         [WebMethod]
         public static string[,] GetData(string ExportID, string ExportType, string PollutionName)
         {
@@ -98,11 +98,11 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                                 };
             DataSet ds = mInfo.GetRealTimeData(PollutionName, ExportID, ExportType);
             // One row per DataSet table: column 0 holds the graph XML, column 1 the table HTML.
-            string[,] two = new string[ds.Tables.Count, 2];
+            string[,] output = new string[ds.Tables.Count, 2];
             foreach (DataTable dt in ds.Tables)
             {
 
-                StringBuilder strXMl = new StringBuilder();
+                StringBuilder strXml = new StringBuilder();
                 StringBuilder strTable = new StringBuilder();
                 // The label is the name at the same position as this table in the DataSet. Tables
                 // must therefore arrive in the order of the comma-separated names, and there must
@@ -112,7 +112,7 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                 // column 3 lower limit; the value column's name becomes the header and the y-axis
                 // name.
                 strTable.AppendFormat("<table class=\"table\"><tr><th>{0}</th><th>{1}</th></tr>", "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
-                strXMl.AppendFormat("<graph caption='{0}' xAxisName='{1}' yAxisName='{2}' showBorder='0' bgColor='#e5edf2' chartLeftMargin='0' bgAlpha='100' showNames='1' decimalPrecision='0' formatNumberScale='0' labelStep='2' >", HttpUtility.HtmlEncode(PollutionName.Split(',')[ds.Tables.IndexOf(dt)]), "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
+                strXml.AppendFormat("<graph caption='{0}' xAxisName='{1}' yAxisName='{2}' showBorder='0' bgColor='#e5edf2' chartLeftMargin='0' bgAlpha='100' showNames='1' decimalPrecision='0' formatNumberScale='0' labelStep='2' >", HttpUtility.HtmlEncode(PollutionName.Split(',')[ds.Tables.IndexOf(dt)]), "时间", HttpUtility.HtmlEncode(dt.Columns[1].ColumnName));
                 foreach (DataRow dr in dt.Rows)
                 {
                     if (dt.Rows.IndexOf(dr) % 2 == 1)
@@ -120,31 +120,31 @@ namespace PollutionManageSystem.PollutionMonitor.RealMonitor
                     else
                         strTable.AppendFormat("<tr><td>{0}</td><td>{1}</td></tr>", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()));
                     // The colour is picked by row index, wrapping after the 11 entries of ColsColor.
-                    strXMl.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr) % ColsColor.Length]);
+                    strXml.AppendFormat("<set name='{0}' value='{1}' color={2} />", HttpUtility.HtmlEncode(dr[0].ToString()), HttpUtility.HtmlEncode(dr[1].ToString()), ColsColor[dt.Rows.IndexOf(dr) % ColsColor.Length]);
                 }
                 // An empty table gets no trendlines, since the limits live in row 0.
                 if (dt.Rows.Count > 0)
                 {
-                    strXMl.Append("<trendlines>");
+                    strXml.Append("<trendlines>");
                     // Limits are read from the first row only; an empty limit draws no line, and
                     // with both empty an empty trendlines element remains.
                     if (!string.IsNullOrEmpty(dt.Rows[0][2].ToString()))
                     {
-                        strXMl.AppendFormat(" <line startValue='{0}' color='ea3f52' displayValue='上限值' showOnTop='1' thickness='2'/>", HttpUtility.HtmlEncode(dt.Rows[0][2].ToString()));
+                        strXml.AppendFormat(" <line startValue='{0}' color='ea3f52' displayValue='上限值' showOnTop='1' thickness='2'/>", HttpUtility.HtmlEncode(dt.Rows[0][2].ToString()));
                     }
                     if (!string.IsNullOrEmpty(dt.Rows[0][3].ToString()))
                     {
-                        strXMl.AppendFormat(" <line startValue='{0}' color='ea3f52' displayValue='下限值' showOnTop='1' thickness='2' dashed='1'/>", HttpUtility.HtmlEncode(dt.Rows[0][3].ToString()));
+                        strXml.AppendFormat(" <line startValue='{0}' color='ea3f52' displayValue='下限值' showOnTop='1' thickness='2' dashed='1'/>", HttpUtility.HtmlEncode(dt.Rows[0][3].ToString()));
                     }
-                    strXMl.Append("</trendlines>");
+                    strXml.Append("</trendlines>");
                 }
 
-                strXMl.AppendFormat("</graph>");
+                strXml.AppendFormat("</graph>");
                 strTable.Append("</table>");
-                two[ds.Tables.IndexOf(dt), 0] = strXMl.ToString();
-                two[ds.Tables.IndexOf(dt), 1] = strTable.ToString();
+                output[ds.Tables.IndexOf(dt), 0] = strXml.ToString();
+                output[ds.Tables.IndexOf(dt), 1] = strTable.ToString();
             }
-            return two;
+            return output;
         }
         /// <summary>
         /// 预定义动态加载div的模型框架

@@ -39,7 +39,7 @@ namespace PollutionManageSystem.WarningMonitor.RealMonitor
                 return null;
             DataTable dt = ds.Tables[0];
             StringBuilder output = new StringBuilder();
-            List<String> Outoutput = new List<string>();
+            List<String> result = new List<string>();
 
             int columnCount = dt.Columns.Count;
             if (dt.Rows.Count > 0)
@@ -66,7 +66,7 @@ namespace PollutionManageSystem.WarningMonitor.RealMonitor
                 output.Append("<table class=\"table_neiye_liebiao\"> <tr><td>无超标数据</td></tr>");
                 output.Append("</table>");
             }
-            Outoutput.Add(output.ToString());
+            result.Add(output.ToString());
             dt = ds.Tables[1];
             output = new StringBuilder();
             columnCount = dt.Columns.Count;
@@ -92,8 +92,8 @@ namespace PollutionManageSystem.WarningMonitor.RealMonitor
                 output.Append("<table class=\"table_neiye_liebiao\"> <tr><td>无掉线数据</td></tr>");
                 output.Append("</table>");
             }
-            Outoutput.Add(output.ToString());
-            return Outoutput;
+            result.Add(output.ToString());
+            return result;
         }
     }
 }
